@@ -65,6 +65,30 @@ namespace HRD.TreeList
             }
         }
 
+        public ChessStep[] TraceResult(ChessStep chessStep)
+        {
+            // The step passed in was found while current was expanded, so current is its parent.
+            int length = 1;
+            for (TreeNode node = current; node != null; node = node.parentNode)
+            {
+                ++length;
+            }
+            ChessStep[] result = new ChessStep[length];
+            result[length - 1] = chessStep;
+            // Each board on the path is shown with the move made from it, which the next step holds.
+            ChessStep next = chessStep;
+            TreeNode path = current;
+            for (int i = length - 2; i >= 0; i--)
+            {
+                result[i] = path.chessStep;
+                result[i].chessmanPosition = next.chessmanPosition;
+                result[i].moveMethod = next.moveMethod;
+                next = path.chessStep;
+                path = path.parentNode;
+            }
+            return result;
+        }
+
         #endregion
     }
 }

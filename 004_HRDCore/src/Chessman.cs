@@ -13,6 +13,10 @@ namespace HRD.Core
 		/// </summary>
 		protected Position _newPosition;
 		protected BlankPosition _newBlankPosition;
+		public Chessman(Position position)
+		{
+			_position = position;
+		}
 		public Position position
 		{
 			get { return _position; }

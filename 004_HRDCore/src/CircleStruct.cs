@@ -9,6 +9,10 @@ namespace HRD.Core
 			this.x = x;
 			this.y = y;
 		}
+		public static Position get(int x, int y)
+		{
+			return new Position(x, y);
+		}
 	}
 	/// <summary>
 	/// One node of the search record: which piece moved, how it moved, and the key of the resulting

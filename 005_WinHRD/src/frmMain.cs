@@ -425,8 +425,15 @@ namespace WinHRD
 			// This call resets the mediator before each search. Process releases it again when the
 			// search ends.
 			mediator.Init(1000);
+			txtResult.Text = "正在求解，请等待......";
+			btnBegin.Enabled = false;
+			btnStop.Enabled = true;
+			// The layout choices stay locked while a search runs, so layoutFactory is not replaced
+			// mid-run.
+			SetOptionsButtonEnabled(false);
+			Refresh();
 			// The search runs on a worker thread so the form keeps handling Stop clicks. Process
-			// and the callbacks it triggers set control properties from that thread.
+			// and the callbacks it triggers hand every change of a control to the form's thread.
 			Thread th = new Thread(new ThreadStart(this.Process));//这里的Process()在第二个线程中执行
 			th.Priority = ThreadPriority.BelowNormal;
 			// As a background thread, it does not keep the process alive once the form closes.
@@ -447,31 +454,26 @@ namespace WinHRD
 		/// </summary>
 		private void Process()
 		{
-			txtResult.Text = "正在求解，请等待......";
-			btnBegin.Enabled = false;
-			btnStop.Enabled = true;
-			// The layout choices stay locked while a search runs, so layoutFactory is not replaced
-			// mid-run.
-			SetOptionsButtonEnabled(false);
-			Refresh();
-
 			DateTime startTime = DateTime.Now;
 
 			bool found = mediator.BeginProcess();
-			// When the search fails, its result text replaces the waiting message. When it
-			// succeeds, HandleResult has already written the text.
-			if(!found) txtResult.Text = "此题无解！";
+			Invoke(new MethodInvoker(delegate
+			{
+				// When the search fails, its result text replaces the waiting message. When it
+				// succeeds, HandleResult has already written the text.
+				if(!found) txtResult.Text = "此题无解！";
 
-			DateTime endTime = DateTime.Now;
-			TimeSpan span = endTime-startTime;
-			// This appends to the depth text last set by HandleInfo, so the label shows the final
-			// depth followed by the elapsed time.
-			lblInfo.Text += string.Format(" , 用时 {0:F3} 秒", span.TotalMilliseconds/1000);
+				DateTime endTime = DateTime.Now;
+				TimeSpan span = endTime-startTime;
+				// This appends to the depth text last set by HandleInfo, so the label shows the final
+				// depth followed by the elapsed time.
+				lblInfo.Text += string.Format(" , 用时 {0:F3} 秒", span.TotalMilliseconds/1000);
 
-			btnBegin.Enabled = true;
-			btnStop.Enabled = false;
-			SetOptionsButtonEnabled(true);
-			mediator.Release();
+				btnBegin.Enabled = true;
+				btnStop.Enabled = false;
+				SetOptionsButtonEnabled(true);
+				mediator.Release();
+			}));
 		}
 
 		private void SetOptionsButtonEnabled(bool state)
@@ -498,6 +500,11 @@ namespace WinHRD
 		/// </summary>
 		public void HandleResult(Core.ChessStep[] steps)
 		{
+			if(InvokeRequired)
+			{
+				Invoke(new MethodInvoker(delegate { HandleResult(steps); }));
+				return;
+			}
 			int x, y, index;
 			StringBuilder sb = new StringBuilder();
 			string[][] arrGraph = new string[steps.Length][];
@@ -568,6 +575,11 @@ namespace WinHRD
 
 		public void HandleInfo(int currentStep)
 		{
+			if(InvokeRequired)
+			{
+				Invoke(new MethodInvoker(delegate { HandleInfo(currentStep); }));
+				return;
+			}
 			lblInfo.Text = "搜索深度： "  + currentStep.ToString();
 			// Refresh forces a repaint right away, so the depth updates while the search is still
 			// running.
