@@ -75,6 +75,8 @@ public class JobTests
 
 	static frmMain OpenWindow()
 	{
+		// Mono then refuses a control's handle to any thread but the form's, as Windows does.
+		Control.CheckForIllegalCrossThreadCalls = true;
 		frmMain form = new frmMain();
 		form.Show();
 		Application.DoEvents();
@@ -94,6 +96,8 @@ public class JobTests
 			((NumericUpDown)form.Controls["nupLayoutsPerLine"]).Value = run.perLine;
 			lblInfo.Text = "";
 			btnBegin.PerformClick();
+			// A second click before the search thread starts finds the button already disabled.
+			Assert.False(btnBegin.Enabled);
 			PumpUntil(() => lblInfo.Text.Contains("用时") && btnBegin.Enabled);
 
 			string text = txtResult.Text;
