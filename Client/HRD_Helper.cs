@@ -24,15 +24,15 @@ public class HRD_Helper
 		"||||",
 		"||||"};
 		// Mask for one 3-bit cell; for i = 2 it becomes 7 << 6 = 448.
-		long n1 = 7;
+		long mask = 7;
 		for (int i = 0; i < 4; i++) {
 			for (int j = 0; j < 5; j++) {
 				map[i, j] = "   ";
 			}
 		}
 		for (int i = 0; i < 20; i++) {
-			long temp = n1 << (i * 3);
-			int rst = (int)((n & temp) >> (i * 3));
+			long cellMask = mask << (i * 3);
+			int code = (int)((n & cellMask) >> (i * 3));
 			int x = i % 4;
 			int y = i / 4;
 
@@ -50,7 +50,7 @@ public class HRD_Helper
 
 			// Code 0 and unknown codes draw nothing, so cells covered by a multi-cell piece must
 			// hold 0 and only the piece's top-left cell holds its code.
-			switch (rst) {
+			switch (code) {
 				case 0: continue;
 				case 1: MarkAPosition(x, y, map, mark, left + "G" + right, line, split);continue;
 				case 2: MarkVPosition(x, y, map, mark, left + "V" + right, line, split); continue;

@@ -11,23 +11,23 @@ namespace WinHRD
 		public static void MakeLayout(string[] s, long n, int p)
 		{
 			//窗口化
-			string line = "";
+			string row = "";
 			System.Collections.Stack markStack = new System.Collections.Stack();
 			string[,] map = new string[4, 5];
 			int[,] mark = new int[4, 5];
-			string[] split = {"+---+---+---+---+", "+---+---+---+---+", 
+			string[] line = {"+---+---+---+---+", "+---+---+---+---+", 
 								 "+---+---+---+---+", "+---+---+---+---+", 
 									 "+---+---+---+---+"};
 			// Each string holds one separator character per column boundary. A mark method may
 			// replace one with a space so that a piece spanning two columns draws without a wall
 			// between them.
-			string[] text = {"||||", "||||", "||||", "||||", "||||"};
-			long bn = 7;
-			long bm;
-			int num;
-			int y;
-			string l, r;
-			int i, j, k;
+			string[] split = {"||||", "||||", "||||", "||||", "||||"};
+			long mask = 7;
+			long cellMask;
+			int code;
+			int x, y;
+			string left, right;
+			int i, j;
 			//生成map
 			for (i = 0;i <4;i ++)
 				for (j = 0;j < 5;j ++)
@@ -39,40 +39,38 @@ namespace WinHRD
 				}
 			for (i = 0;i < 20;i ++)
 			{
-				bm = bn << (i * 3);
-				num = (int) ((n & bm) >> (i * 3));
-				k = i % 4;
+				cellMask = mask << (i * 3);
+				code = (int) ((n & cellMask) >> (i * 3));
+				x = i % 4;
 				y = i / 4;
 				// The cell at index p gets parentheses around its letter. If p lies outside 0 to
 				// 19, no cell is bracketed.
 				if (i == p)
 				{
-					l = "(";
-					r = ")";
+					left = "(";
+					right = ")";
 				}
 				else
 				{
-					l = " ";
-					r = " ";
+					left = " ";
+					right = " ";
 				}
 				// Codes 1 to 4 select G, V, H and S. A multi-cell piece is expected to be coded
 				// only at its top-left cell, because each mark method also fills the cells to the
 				// right and below.
-				switch (num)
+				switch (code)
 				{
 					case 1:
-						// The mark methods take split and text as their sixth and seventh
-						// arguments, in that order.
-						MarkAPosition(k, y, map, mark, l + "G" + r, split, text);
+						MarkAPosition(x, y, map, mark, left + "G" + right, line, split);
 						break;
 					case 2:
-						MarkVPosition(k, y, map, mark, l + "V" + r, split, text);
+						MarkVPosition(x, y, map, mark, left + "V" + right, line, split);
 						break;
 					case 3:
-						MarkHPosition(k, y, map, mark, l + "H" + r, split, text);
+						MarkHPosition(x, y, map, mark, left + "H" + right, line, split);
 						break;
 					case 4:
-						MarkSPosition(k, y, map, mark, l + "S" + r, split, text);
+						MarkSPosition(x, y, map, mark, left + "S" + right, line, split);
 						break;
 					default:
 						break;
@@ -82,15 +80,15 @@ namespace WinHRD
 			//生成line
 			for (i = 0;i < 5;i ++)
 			{
-				line = "|";
+				row = "|";
 				for (j = 0;j < 4;j ++)
 				{
 					// Builds a row from four 3-character cells, each followed by the matching
-					// character of text[i].
-					line = line + string.Format(map[j, i] + text[i].Substring(j ,1));
+					// character of split[i].
+					row = row + string.Format(map[j, i] + split[i].Substring(j ,1));
 				}
-				s[i * 2 + 2] = line;
-				s[i * 2 + 3] = split[i];
+				s[i * 2 + 2] = row;
+				s[i * 2 + 3] = line[i];
 			}
 		}
 
