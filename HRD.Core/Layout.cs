@@ -65,12 +65,12 @@ namespace HRD.Core
 			long ret = 0;
 			for (int i = 0; i < 10; i++)
 			{
-				long tmp1 = (int)_chessmen[i].chessmanType;
+				long type = (int)_chessmen[i].chessmanType;
 				// Cell index on a four-wide grid; for example, (1,3) gives 13.
-				long tmp2 = _chessmen[i].position.y * 4 + _chessmen[i].position.x;
+				long cell = _chessmen[i].position.y * 4 + _chessmen[i].position.x;
 				// Three bits per cell; a piece's type is written at its anchor cell, so the key
 				// identifies shape placement, not which piece of a shape is where.
-				ret += tmp1 << (int)(3 * tmp2);
+				ret += type << (int)(3 * cell);
 			}
 			return ret;
 		}

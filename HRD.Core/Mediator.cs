@@ -32,11 +32,11 @@ namespace HRD.Core
 			{
 				_circleList.insertNode();
 			}			
-			ChessStep tmp=_circleList.Initialize();
+			ChessStep start=_circleList.Initialize();
 			_treeList.ClearAll();
 			_avlTree.DestroyTree();
-			_treeList.insertNode(tmp);
-			_avlTree.Insert(tmp.layout);
+			_treeList.insertNode(start);
+			_avlTree.Insert(start.layout);
 			_circleList.mediator = this;
 		}
 		public void Release()
