@@ -86,7 +86,7 @@ public class HRD_Helper
 	
 	private static string HexToBinary(byte b)
 	{
-		int i = (int) b;
+		int i = b;
 		string s = "";
 		while (i >= 2) {
 			s = i % 2 + s;

@@ -11,8 +11,8 @@ namespace HRD.CircularList
 		protected LinkedListNode end;
 		protected int count;
         protected ILayoutFactory layoutFactory;
-		protected HRD.Core.Mediator _mediator;
-        public HRD.Core.Mediator mediator{
+		protected Mediator _mediator;
+        public Mediator mediator{
 			set{ _mediator = value; }
 		}
 

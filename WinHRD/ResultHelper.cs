@@ -12,7 +12,6 @@ namespace WinHRD
 		{
 			//窗口化
 			string row = "";
-			System.Collections.Stack markStack = new System.Collections.Stack();
 			string[,] map = new string[4, 5];
 			int[,] mark = new int[4, 5];
 			string[] line = {"+---+---+---+---+", "+---+---+---+---+", 
@@ -85,7 +84,7 @@ namespace WinHRD
 				{
 					// Builds a row from four 3-character cells, each followed by the matching
 					// character of split[i].
-					row = row + string.Format(map[j, i] + split[i].Substring(j ,1));
+					row = row + map[j, i] + split[i].Substring(j ,1);
 				}
 				s[i * 2 + 2] = row;
 				s[i * 2 + 3] = line[i];

@@ -523,7 +523,7 @@ namespace WinHRD
 			}
 
 			arrGraph[steps.Length-1] = new string[13];
-			arrGraph[steps.Length-1][0] = string.Format("Got the Answer!");
+			arrGraph[steps.Length-1][0] = "Got the Answer!";
 			// Passing -1 marks no piece, since the final board has no move after it.
 			ResultHelper.MakeLayout(arrGraph[steps.Length-1], steps[steps.Length-1].layout, -1);
 			arrGraph[steps.Length-1][12] = "";
