@@ -49,8 +49,6 @@ namespace HRD.TreeList
                 node.parentNode = current;
                 end.link = node;
                 end = node;
-                end.link = node;
-                end = node;
             }
             ++count;
         }
