@@ -96,7 +96,7 @@ public class RuleTests
 	public void CircularListGrowsWhenItsRingIsFull()
 	{
 		RecordingHandler handler = new RecordingHandler();
-		Assert.True(JobTests.Join(new LayoutFactory(), handler, 2).BeginProcess());
+		Assert.True(ProgramTests.Join(new LayoutFactory(), handler, 2).BeginProcess());
 		Assert.Equal(82, handler.steps.Length);
 	}
 
@@ -119,7 +119,7 @@ public class RuleTests
 		foreach (int p in new[] { 16, -1 })
 		{
 			string[] board = p == 16 ? expected : expected.Select(l => l.Replace("(S)", " S ")).ToArray();
-			Assert.Equal(string.Join("\n", board) + "\n", JobTests.Capture(() => HRD_Helper.ShowLayout(key, p)));
+			Assert.Equal(string.Join("\n", board) + "\n", ProgramTests.Capture(() => HRD_Helper.ShowLayout(key, p)));
 			string[] s = new string[13];
 			ResultHelper.MakeLayout(s, key, p);
 			Assert.Equal(board, s.Skip(1).Take(11));

@@ -29,7 +29,7 @@ public class RecordingHandler : IResultHandler
 	}
 }
 
-public class JobTests
+public class ProgramTests
 {
 	/// <summary>
 	/// Joins the parts as Client.Main does, ready for BeginProcess.
